@@ -30,7 +30,7 @@ namespace ThermoQExactiveInclusionListExport {
 				foreach (InclusionListLine line in MergeOverlappingLines.CreatedMerged(peaks.Select(CreateLine), extraMinutes)) {
 					int charge = Math.Abs(line.SignedCharge);
 					string polarity = line.SignedCharge > 0 ? "Positive" : "Negative";
-					sw.WriteLine(string.Format(CultureInfo.CurrentCulture, "{0}\t{1}\t{2}\t{3:F}\t{4:F}",
+					sw.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t{3:F}\t{4:F}",
 						line.MzText, charge, polarity, line.TimeMin, line.TimeMax));
 				}
 			}
