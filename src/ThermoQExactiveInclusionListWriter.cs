@@ -40,12 +40,12 @@ namespace ThermoQExactiveInclusionListExport {
 		}
 
 		static InclusionListLine CreateLine(IDictionary<string, object> peak) {
-			var time = peak.ChooseMaximumRetentionTime().TotalMinutes;
+			var timeMax = peak.ChooseMaximumRetentionTime().TotalMinutes;
 			var timeMin = peak.ChooseMinimumRetentionTime().TotalMinutes;
 			double mass = peak.Get<double>("mz");
 			int signedCharge = peak.Get<object>("peak").GetProperty<object>("MassCharge").GetProperty<int>("SignedCharge");
 			string massToWrite = string.Format(CultureInfo.InvariantCulture, "{0:F5}", mass);
-			var line = new InclusionListLine() { MZ = mass, TimeMax = time, TimeMin = timeMin, MzText = massToWrite, SignedCharge = signedCharge };
+			var line = new InclusionListLine() { MZ = mass, TimeMax = timeMax, TimeMin = timeMin, MzText = massToWrite, SignedCharge = signedCharge };
 			return line;
 		}
 	}
