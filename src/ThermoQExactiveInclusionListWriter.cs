@@ -45,8 +45,7 @@ namespace ThermoQExactiveInclusionListExport {
 			double mass = peak.Get<double>("mz");
 			int signedCharge = peak.Get<object>("peak").GetProperty<object>("MassCharge").GetProperty<int>("SignedCharge");
 			string massToWrite = string.Format(CultureInfo.InvariantCulture, "{0:F5}", mass);
-			var line = new InclusionListLine() { MZ = mass, TimeMax = timeMax, TimeMin = timeMin, MzText = massToWrite, SignedCharge = signedCharge };
-			return line;
+			return new InclusionListLine() { MZ = mass, TimeMax = timeMax, TimeMin = timeMin, MzText = massToWrite, SignedCharge = signedCharge };
 		}
 	}
 }
