@@ -9,7 +9,7 @@ using System.Linq;
 namespace ThermoQExactiveInclusionListExport {
 	static class Host {
 		static void Main(string[] args) {
-			var peaks = args.Select(arg => arg.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray()).Select(v => (IDictionary<string, object>)new Dictionary<string, object>() {
+			var peaks = args.Select(arg => arg.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray()).Select(v => new Dictionary<string, object>() {
 				{ "mz", v[0] }, { "peak", new { MassCharge = new { SignedCharge = (int)v[1] } } }, { "rtmin", TimeSpan.FromMinutes(v[2]) }, { "rtmax", TimeSpan.FromMinutes(v[3]) }
 			}).ToList();
 			var container = new CompositionContainer(new DirectoryCatalog(AppDomain.CurrentDomain.BaseDirectory));
